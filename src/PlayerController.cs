@@ -533,12 +533,11 @@ public class PlayerController : MonoBehaviour
 																	Application.loadedLevelName,uitime.text);
 																
 																highscore=true;}
-														// Unlocks one level only when the number in the
-														// scene name's first character matches the current
-														// unlock count, so replaying older levels unlocks
-														// nothing.
-														if (Menu.levelsUnlocked==char.GetNumericValue(
-																Application.loadedLevelName[0])){
+														// Unlocks one level only when the scene name's
+														// number matches the current unlock count, so
+														// replaying older levels unlocks nothing.
+														if (Menu.levelsUnlocked.ToString()==
+																Application.loadedLevelName){
 														Menu.levelsUnlocked++;
 														PlayerPrefs.SetInt ("LevelsUnlocked",Menu.levelsUnlocked);
 														}

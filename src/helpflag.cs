@@ -16,7 +16,7 @@ public class helpflag : MonoBehaviour {
 	public bool isshowing=false;
 	
 	void Awake () {
-		showtut=1;
+		showtut=PlayerPrefs.GetInt("tut",1);
 	    // Step 0 shows its help as soon as the scene loads.
 	    if(flag==0){
 			lables[0].SetActive(true);

@@ -16,6 +16,7 @@ public class launch_runforyourlife : MonoBehaviour {
 	/// Starts the side-view race scene.
 	/// </summary>
 	void OnClick () {
+		Menu.playMode=Menu.PlayMode.infinite;
 		Application.LoadLevel("Race-Side");   
 	}
 }
