@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The start: plays level 1 through the game's scripts. It does the engine's part and no more: it
 /// builds the level, steps frames, presses the buttons as NGUI would, and says what the player touches
-/// (the floor is at y 0, and a zone is touched within a unit of it below y 1), then prints what the
+/// (the floor is at y 0, and a part is touched within a unit of it below y 1), then prints what the
 /// player would see.
 /// </summary>
 static class Program
@@ -56,10 +56,12 @@ static class Program
 			Vector3 p = player.position;
 			level.body.isGrounded = p.y <= 0;
 			if (p.y < 0) player.position = new Vector3(p.x, 0, p.z);
-			Touch(level.checkpoint, "OnTriggerEnter");
-			Touch(level.breakable, "OnControllerColliderHit");
-			Touch(level.touchDie, "OnTriggerEnter");
-			Touch(level.win, "OnTriggerEnter");
+			Touch(level.checkpoint);
+			Touch(level.touchDie);
+			Touch(level.win);
+			if (Over(level.breakable) && level.body.touching == null)
+				System.Console.WriteLine("  ... the player steps on the " + level.breakable.name);
+			level.body.touching = Over(level.breakable) ? level.breakable : null;
 			Engine.Step(FrameTime);
 			string now = level.turns.text + level.player.playerState + level.breakable.activeSelf;
 			if (seen != null && now != seen) Show();
@@ -67,18 +69,22 @@ static class Program
 		}
 	}
 
-	static void Touch(GameObject zone, string message)
+	static bool Over(GameObject zone)
 	{
 		Vector3 p = level.player.transform.position, z = zone.transform.position;
-		bool touches = zone.activeSelf && p.y < z.y + 1 && System.Math.Abs(p.z - z.z) < 1;
-		if (touches && touching.Add(zone))
+		return zone.activeSelf && p.y < z.y + 1 && System.Math.Abs(p.z - z.z) < 1;
+	}
+
+	/// <summary>Sends OnTriggerEnter as the player enters the zone.</summary>
+	static void Touch(GameObject zone)
+	{
+		if (!Over(zone))
+			touching.Remove(zone);
+		else if (touching.Add(zone))
 		{
 			System.Console.WriteLine("  ... the player touches the " + zone.name);
-			if (message == "OnTriggerEnter") level.player.SendMessage(message, zone.GetComponent<Collider>());
-			else level.player.SendMessage(message, new ControllerColliderHit { gameObject = zone });
+			level.player.SendMessage("OnTriggerEnter", zone.GetComponent<Collider>());
 		}
-		else if (!touches)
-			touching.Remove(zone);
 	}
 
 	static void Press(GameObject button, bool down)

@@ -16,6 +16,8 @@ public abstract class SceneTest
 		Menu.controls = Menu.Controls.Accelerometer;
 		Menu.cameraView = Menu.CameraView.Close;
 		Menu.levelsUnlocked = 1;
+		Menu.accelSensitivity = 30;
+		Menu.touchSensitivity = 0.5f;
 		helpflag.flag = 0;
 		advtimescript.lastadvtime = -60;
 		requestanno.lastrequest = -600;
@@ -25,6 +27,11 @@ public abstract class SceneTest
 	{
 		for (int i = 0; i < frames; i++)
 			Engine.Step(seconds);
+	}
+
+	protected static void Enter(Level level, GameObject zone)
+	{
+		level.player.SendMessage("OnTriggerEnter", zone.GetComponent<Collider>());
 	}
 
 	protected static T Make<T>(string tag = "Untagged") where T : Component, new()

@@ -1,8 +1,8 @@
 // Stand-in for Unity's engine (UnityEngine): assets, sound, light, camera, GUI, animation, colliders and
 // the character controller. Nothing is drawn, played or simulated: GUI records what OnGUI drew in the
 // frame, sounds are silent, every animation clip is blank (length 0, so it ends at once), the host says
-// whether the controller is grounded, and Move adds the motion to the position, but for a downward part
-// while grounded, which the ground holds back.
+// whether the controller is grounded and what it touches, and Move adds the motion to the position, but
+// for a downward part while grounded, which the ground holds back, then reports the contact.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -86,11 +86,15 @@ namespace UnityEngine
 	public class CharacterController : Collider
 	{
 		public bool isGrounded;
+		/// <summary>What the host says the controller touches, such as a platform it stands on; each Move reports it.</summary>
+		public GameObject touching;
 
 		public CollisionFlags Move(Vector3 motion)
 		{
 			if (isGrounded && motion.y < 0) motion.y = 0;
 			transform.position += motion;
+			if (touching != null)
+				SendMessage("OnControllerColliderHit", new ControllerColliderHit { gameObject = touching }, SendMessageOptions.DontRequireReceiver);
 			return CollisionFlags.None;
 		}
 	}

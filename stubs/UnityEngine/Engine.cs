@@ -51,6 +51,7 @@ namespace UnityEngine
 			Input.mouseDown = Input.mouseHeld = Input.mouseUp = false;
 			Input.keysDown.Clear();
 			Application.quitCalled = false;
+			AudioListener.volume = 1;
 		}
 
 		internal static void EndScene()
@@ -60,13 +61,12 @@ namespace UnityEngine
 			objects.Clear();
 		}
 
-		// Each behaviour is checked as it comes, so one that an earlier call turned off is passed over.
+		// The behaviours live as a phase begins, each checked again as it comes: one turned on during the
+		// phase waits for the next, and one turned off is passed over.
 		static IEnumerable<MonoBehaviour> Live(bool enabledOnly)
 		{
-			foreach (GameObject g in objects.ToList())
-				foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
-					if (g.activeInHierarchy && (b.enabled || !enabledOnly))
-						yield return b;
+			System.Func<MonoBehaviour, bool> live = b => b.gameObject.activeInHierarchy && (b.enabled || !enabledOnly);
+			return objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(live).ToList().Where(live);
 		}
 
 		internal static IEnumerable<System.Type> Ancestors(System.Type type)
