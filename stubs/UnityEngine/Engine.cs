@@ -49,6 +49,7 @@ namespace UnityEngine
 			Time.timeScale = 1;
 			Input.touches = new Touch[0];
 			Input.mouseDown = Input.mouseHeld = Input.mouseUp = false;
+			Input.mousePosition = Input.acceleration = Vector3.zero;
 			Input.keysDown.Clear();
 			Application.quitCalled = false;
 			AudioListener.volume = 1;
