@@ -23,10 +23,13 @@ public class PlatformTests : SceneTest
 		Assert.Equal(back, mover.transform.position.z);
 	}
 
-	[Fact]
-	public void RotorTurnsToItsEndAngleAndBackWhileLockOrientationHoldsItsOwn()
+	[Theory]
+	[InlineData(true, 0)]
+	[InlineData(false, 90)]
+	public void RotorTurnsToItsEndAngleAndBackUnlessReverseIsOffWhileLockOrientationHoldsItsOwn(bool reverse, float back)
 	{
 		PlatformRotor rotor = Make<PlatformRotor>();
+		rotor.reverse = reverse;
 		rotor.endAngle = new Vector3(0, 90, 0);
 		LockOrientation locked = Make<LockOrientation>();
 		locked.gameObject.AddComponent<PlatformRotor>().endAngle = new Vector3(0, 90, 0);
@@ -34,7 +37,7 @@ public class PlatformTests : SceneTest
 		Assert.Equal(new Vector3(0, 90, 0), rotor.transform.eulerAngles);
 		Assert.Equal(Vector3.zero, locked.transform.eulerAngles);
 		Steps(12, 0.25f);
-		Assert.Equal(Vector3.zero, rotor.transform.eulerAngles);
+		Assert.Equal(new Vector3(0, back, 0), rotor.transform.eulerAngles);
 	}
 
 	[Fact]

@@ -11,10 +11,10 @@ namespace UnityEngine
 	{
 		public static implicit operator bool(Object o) { return o != null; }
 
-		/// <summary>A new active object like the original's, at the given position and rotation.</summary>
+		/// <summary>A new active object like the original component's, at the given position and rotation.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = ((Component)original).gameObject;
 			GameObject copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
@@ -25,7 +25,7 @@ namespace UnityEngine
 				if (clone is Behaviour b) b.awoken = b.started = false;
 				copy.components.Add(clone);
 			}
-			return original is GameObject ? copy : copy.GetComponent(original.GetType());
+			return copy.GetComponent(original.GetType());
 		}
 
 		/// <summary>The components of that type on active objects, in an array of that type.</summary>
