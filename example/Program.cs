@@ -59,9 +59,10 @@ static class Program
 			Touch(level.checkpoint);
 			Touch(level.touchDie);
 			Touch(level.win);
-			if (Over(level.breakable) && level.body.touching == null)
+			bool onBreakable = Over(level.breakable);
+			if (onBreakable && level.body.touching == null)
 				System.Console.WriteLine("  ... the player steps on the " + level.breakable.name);
-			level.body.touching = Over(level.breakable) ? level.breakable : null;
+			level.body.touching = onBreakable ? level.breakable : null;
 			Engine.Step(FrameTime);
 			string now = level.turns.text + level.player.playerState + level.breakable.activeSelf;
 			if (seen != null && now != seen) Show();
