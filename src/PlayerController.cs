@@ -321,6 +321,7 @@ public class PlayerController : MonoBehaviour
 						if (y<10)uitime.text+="0";
 						uitime.text+=y+":";
 				}
+				if ((int)((timer-x)*100)<10)uitime.text+="0";
 				uitime.text+=(int)((timer-x)*100);
 				
 				

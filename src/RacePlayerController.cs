@@ -317,7 +317,10 @@ class RacePlayerController : MonoBehaviour
             strTime += secRem + ":";
         }
 
-        // The last field is the fractional part of the timer in hundredths, with no leading zero.
+        // The last field is the fractional part of the timer in hundredths, with a leading zero
+        // below 10.
+        if ((int)((timer - sec) * 100) < 10)
+            strTime += "0";
         strTime += (int)((timer - sec) * 100);
     }
 
@@ -405,6 +408,7 @@ class RacePlayerController : MonoBehaviour
     void Update()
     {
         ProcessKeyInput();
+        ProcessTouchInput();
 
         if (characterCtrl.isGrounded)
         {
@@ -574,10 +578,87 @@ class RacePlayerController : MonoBehaviour
         }
         else if (Input.GetKeyDown(KeyCode.X))
         {
-            Vector3 v = myTransform.position;
-            v.y += 1.5f;
-            v.z += 1;
-            Instantiate(bullet, v, bullet.rotation);
+            FireBullet();
+        }
+    }
+
+    void FireBullet()
+    {
+        Vector3 v = myTransform.position;
+        v.y += 1.5f;
+        v.z += 1;
+        Instantiate(bullet, v, bullet.rotation);
+    }
+
+    /// <summary>
+    /// Touches on what OnGUI draws: the pause and interact buttons while time runs, the pause menu
+    /// entries while paused. GUI rects count y from the top of the screen, touches from the bottom.
+    /// </summary>
+    void ProcessTouchInput()
+    {
+        foreach (Touch touch in Input.touches)
+        {
+            Vector2 point = new Vector2(touch.position.x, Screen.height - touch.position.y);
+
+            if (Time.timeScale == 0)
+            {
+                // The label rects overlap, each reaching over the entries below it, so the last
+                // one holding the point is the entry drawn there.
+                Rect pauseMenuLabelRect = new Rect(Screen.width * 25 / 64, Screen.height * 22 / 64, Screen.width * 25 / 64, Screen.height * 14 / 64);
+                pauseMenuBtnId = -1;
+                for (int id = 0; id < pauseMenuBtns.Length; ++id)
+                {
+                    if (pauseMenuLabelRect.Contains(point))
+                        pauseMenuBtnId = id;
+                    pauseMenuLabelRect.y += Screen.height * 4 / 64;
+                }
+
+                if (touch.phase == TouchPhase.Ended)
+                {
+                    switch (pauseMenuBtnId)
+                    {
+                        case 0: // Resume
+                            Time.timeScale = 1;
+                            break;
+                        case 1: // Restart
+                            Time.timeScale = 1;
+                            Application.LoadLevel("Race-3D");
+                            break;
+                        case 2: // Sound
+                            if (AudioListener.volume == 0)
+                            {
+                                AudioListener.volume = 1;
+                                pauseMenuBtns[2] = "Sound On";
+                            }
+                            else
+                            {
+                                AudioListener.volume = 0;
+                                pauseMenuBtns[2] = "Sound Off";
+                            }
+                            break;
+                        case 4: // Quit
+                            Time.timeScale = 1;
+                            Application.LoadLevel("Menu");
+                            break;
+                    }
+                    pauseMenuBtnId = -1;
+                }
+            }
+            else if (touch.phase == TouchPhase.Began)
+            {
+                if (pauseButtonRect.Contains(point))
+                {
+                    Time.timeScale = 0;
+                }
+                else if (interactButtonRect.Contains(point))
+                {
+                    interactFingerID = touch.fingerId;
+                    FireBullet();
+                }
+            }
+
+            if (touch.fingerId == interactFingerID && touch.phase == TouchPhase.Ended)
+                interactFingerID = -1;
         }
     }
 }

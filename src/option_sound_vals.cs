@@ -7,8 +7,7 @@ public class option_sound_vals : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// With no saved key GetFloat returns 0, so a first run starts muted.
-		vol=PlayerPrefs.GetFloat("vol");
+		vol=PlayerPrefs.GetFloat("vol",1);
 		AudioListener.volume=vol;
 		slider.sliderValue=vol;
 		

@@ -59,6 +59,7 @@ public class ClassicTests : SceneTest
 
 	[Theory]
 	[InlineData(5.5f, "Time : 00:05:50")]
+	[InlineData(9.05f, "Time : 00:09:05")]
 	[InlineData(75.25f, "Time : 01:15:25")]
 	[InlineData(600.5f, "Time : 10:00:50")]
 	public void HudTimeShowsMinutesSecondsAndHundredths(float seconds, string text)

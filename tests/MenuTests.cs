@@ -34,7 +34,7 @@ public class MenuTests : SceneTest
 	public void LevelSelectOpensTheUnlockedLevelsAndShowsTheirBest()
 	{
 		PlayerPrefs.SetInt("LevelsUnlocked", 3);
-		PlayerPrefs.SetString("besttimeS2", "Time : 00:12:5");
+		PlayerPrefs.SetString("besttimeS2", "Time : 00:12:50");
 		fill_level fill = Make<fill_level>();
 		GameObject[][] parts = new GameObject[4][];
 		for (int i = 0; i < 4; i++)
@@ -62,7 +62,7 @@ public class MenuTests : SceneTest
 		Assert.False(fill.level[3].GetComponent<Collider>().enabled);
 		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 0.75f), fill.namelable[3].GetComponent<UILabel>().color);
 		Assert.False(fill.besttime[3].activeSelf);
-		Assert.Equal("Best Time : 00:12:5", two.thislable.text);
+		Assert.Equal("Best Time : 00:12:50", two.thislable.text);
 		Assert.Equal("Best Time : To Be Made", three.thislable.text);
 	}
 
@@ -94,7 +94,6 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void OptionsSetTheSoundTheSensitivitiesTheViewTheControlsAndThePlayMode()
 	{
-		PlayerPrefs.SetFloat("vol", 0.25f);
 		UISlider sound = Make<UISlider>(), touch = Make<UISlider>(), tilt = Make<UISlider>();
 		sound.gameObject.AddComponent<option_sound_vals>().slider = sound;
 		touch.gameObject.AddComponent<option_Touch_vals>().slider = touch;
@@ -108,11 +107,16 @@ public class MenuTests : SceneTest
 		set_playmode mode = Make<set_playmode>();
 		mode.mode = 1;
 		Steps(1);
-		Assert.Equal(0.25f, sound.sliderValue);
+		Assert.Equal(1, sound.sliderValue);
+		Assert.Equal(1, AudioListener.volume);
 		sound.sliderValue = 0.75f;
 		Steps(1);
 		Assert.Equal(0.75f, AudioListener.volume);
 		Assert.Equal(0.75f, PlayerPrefs.GetFloat("vol"));
+		UISlider reopened = Make<UISlider>();
+		reopened.gameObject.AddComponent<option_sound_vals>().slider = reopened;
+		Steps(1);
+		Assert.Equal(0.75f, reopened.sliderValue);
 		Assert.Equal(0.4f, Menu.touchSensitivity);
 		Assert.Equal(15, Menu.accelSensitivity);
 		view.SendMessage("OnClick");

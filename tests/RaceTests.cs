@@ -8,7 +8,7 @@ public class RaceTests : SceneTest
 		GameObject go = new GameObject { tag = "Player" };
 		go.AddComponent<CharacterController>().isGrounded = true;
 		RacePlayerController race = go.AddComponent<RacePlayerController>();
-		race.textures = new RacePlayerController.Textures { textureUIBg = new Texture(), texturePause = new Texture() };
+		race.textures = new RacePlayerController.Textures { textureUIBg = new Texture(), texturePause = new Texture(), textureInteract = new Texture(), textureInteractPressed = new Texture() };
 		race.animationSpeedModifier = new RacePlayerController.AnimationSpeedModifier();
 		race.movement = new RacePlayerController.Movement();
 		race.jump = new RacePlayerController.Jump();
@@ -57,6 +57,41 @@ public class RaceTests : SceneTest
 		race.SendMessage("OnControllerColliderHit", new ControllerColliderHit { gameObject = Level.Part("lava", "Untagged", 13, 0) });
 		Assert.Equal("Race-3D", Application.loadedLevelName);
 		Assert.Null(GameObject.FindGameObjectWithTag("Player"));
+	}
+
+	/// <summary>One frame with one finger at (x, y), counted from the bottom of the 960x640 screen.</summary>
+	static void Press(TouchPhase phase, float x, float y)
+	{
+		Input.touches = new[] { new Touch { phase = phase, position = new Vector2(x, y) } };
+		Steps(1);
+	}
+
+	[Fact]
+	public void TouchesPauseSwitchTheSoundResumeShootAndQuit()
+	{
+		RacePlayerController race = Race();
+		Steps(1);
+		Press(TouchPhase.Began, 450, 600);
+		Press(TouchPhase.Ended, 450, 600);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Contains(GUI.drawn, d => d.content == race.textures.textureUIBg);
+		Press(TouchPhase.Began, 400, 320);
+		Press(TouchPhase.Ended, 400, 320);
+		Assert.Contains(GUI.drawn, d => "Sound Off".Equals(d.content));
+		Assert.Equal(0, AudioListener.volume);
+		Press(TouchPhase.Began, 400, 400);
+		Press(TouchPhase.Ended, 400, 400);
+		Assert.Equal(1, Time.timeScale);
+		Press(TouchPhase.Began, 850, 100);
+		Assert.NotNull(GameObject.FindGameObjectWithTag("bullet"));
+		Assert.Contains(GUI.drawn, d => d.content == race.textures.textureInteractPressed);
+		Press(TouchPhase.Ended, 850, 100);
+		Assert.Contains(GUI.drawn, d => d.content == race.textures.textureInteract);
+		Press(TouchPhase.Began, 450, 600);
+		Press(TouchPhase.Began, 400, 240);
+		Press(TouchPhase.Ended, 400, 240);
+		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

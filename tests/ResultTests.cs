@@ -6,7 +6,7 @@ public class ResultTests : SceneTest
 	[Fact]
 	public void ResultLabelsShowTheBestOrANewHighScore()
 	{
-		PlayerPrefs.SetString("besttimeS1", "Time : 00:09:2");
+		PlayerPrefs.SetString("besttimeS1", "Time : 00:09:02");
 		PlayerPrefs.SetInt("bestturn1", 1);
 		PlayerPrefs.SetInt("bestDistance", 42);
 		PlayerController plain = Make<PlayerController>(), record = Make<PlayerController>();
@@ -23,8 +23,8 @@ public class ResultTests : SceneTest
 			best.pl = distance.pl = i == 0 ? plain : record;
 		}
 		Steps(1);
-		Assert.Equal("Level's Best :\nTime : 00:09:2\nTurns :1", labels[0].text);
-		Assert.Equal("!!!! New High Score !!!!\nTime : 00:09:2\nTurns :1", labels[1].text);
+		Assert.Equal("Level's Best :\nTime : 00:09:02\nTurns :1", labels[0].text);
+		Assert.Equal("!!!! New High Score !!!!\nTime : 00:09:02\nTurns :1", labels[1].text);
 		Assert.Equal("Best Distance :\n42", labels[2].text);
 		Assert.Equal("New High Score\nDistance :42", labels[3].text);
 	}

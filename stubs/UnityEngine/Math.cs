@@ -97,5 +97,9 @@ namespace UnityEngine
 		public static Color blue { get { return new Color(0, 0, 1, 1); } }
 	}
 
-	public record struct Rect(float x, float y, float width, float height);
+	public record struct Rect(float x, float y, float width, float height)
+	{
+		/// <summary>Edges count as inside.</summary>
+		public bool Contains(Vector2 point) { return point.x >= x && point.x <= x + width && point.y >= y && point.y <= y + height; }
+	}
 }
