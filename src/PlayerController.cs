@@ -703,6 +703,8 @@ public class PlayerController : MonoBehaviour
 														i.SetActive(false);
 													p.SetActive(false);
 													 nextlevel.SetActive(true);
+													// The run is over: the fall adds no more distance to the record.
+													enabled=false;
 												}
 												else{
 														turns++;

@@ -410,7 +410,8 @@ class RacePlayerController : MonoBehaviour
         ProcessKeyInput();
         ProcessTouchInput();
 
-        if (characterCtrl.isGrounded)
+        // A jump's launch speed is kept on the frame it leaves the ground.
+        if (characterCtrl.isGrounded && movement.verticalSpeed <= 0)
         {
             movement.inAirVelocity = Vector3.zero;
 
@@ -657,7 +658,7 @@ class RacePlayerController : MonoBehaviour
                 }
             }
 
-            if (touch.fingerId == interactFingerID && touch.phase == TouchPhase.Ended)
+            if (touch.fingerId == interactFingerID && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
                 interactFingerID = -1;
         }
     }

@@ -41,11 +41,11 @@ class RaceUserInput : MonoBehaviour
             {
                 Touch_Begin(touch.position, touch.fingerId);
             }
-            else if (touch.phase == TouchPhase.Moved)
+            else if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
             {
                 Touch_Moved(touch.position, touch.fingerId);
             }
-            else if (touch.phase == TouchPhase.Ended)
+            else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
                 Touch_Ended(touch.position, touch.fingerId);
             }

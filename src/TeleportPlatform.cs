@@ -9,7 +9,8 @@ public class TeleportPlatform : MonoBehaviour {
     /// </summary>
     void OnDrawGizmos () {
         Gizmos.color = Color.blue;
-        Gizmos.DrawLine (transform.position, location.position);
+        if (location != null)
+            Gizmos.DrawLine (transform.position, location.position);
     }
 
     /// <summary>

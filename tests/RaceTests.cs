@@ -87,6 +87,9 @@ public class RaceTests : SceneTest
 		Assert.Contains(GUI.drawn, d => d.content == race.textures.textureInteractPressed);
 		Press(TouchPhase.Ended, 850, 100);
 		Assert.Contains(GUI.drawn, d => d.content == race.textures.textureInteract);
+		Press(TouchPhase.Began, 850, 100);
+		Press(TouchPhase.Canceled, 850, 100);
+		Assert.Contains(GUI.drawn, d => d.content == race.textures.textureInteract);
 		Press(TouchPhase.Began, 450, 600);
 		Press(TouchPhase.Began, 400, 240);
 		Press(TouchPhase.Ended, 400, 240);
@@ -107,9 +110,17 @@ public class RaceTests : SceneTest
 		Steps(1, 0.5f);
 		Assert.Equal(25, RaceUserInput.accelerationX);
 		Assert.Equal(new Vector3(10, 0, -5), platform.transform.position);
-		Input.touches[0].phase = TouchPhase.Ended;
-		Steps(1);
-		Assert.Equal(0, RaceUserInput.accelerationX);
+		foreach (TouchPhase end in new[] { TouchPhase.Stationary, TouchPhase.Canceled, TouchPhase.Ended })
+		{
+			Input.touches[0] = new Touch { phase = TouchPhase.Began, position = new Vector2(100, 80) };
+			Steps(1);
+			Input.touches[0] = new Touch { phase = TouchPhase.Moved, position = new Vector2(120, 80) };
+			Steps(1);
+			Assert.Equal(10, RaceUserInput.accelerationX);
+			Input.touches[0].phase = end;
+			Steps(1);
+			Assert.Equal(0, RaceUserInput.accelerationX);
+		}
 	}
 
 	[Theory]

@@ -50,5 +50,7 @@ public class ResultTests : SceneTest
 		Assert.True(previous < distance ? best >= distance : best == previous);
 		Assert.True(level.nextLevel.activeSelf);
 		Assert.False(level.jump.activeSelf || level.interact.activeSelf || level.pause.activeSelf);
+		Steps(50);
+		Assert.Equal(best, PlayerPrefs.GetInt("bestDistance"));
 	}
 }
